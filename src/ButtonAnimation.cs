@@ -1,0 +1,41 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ButtonAnimation : MonoBehaviour
+{
+    /// <summary>
+    /// This is static, so all buttons share it. Every instance uses the height from whichever Awake
+    /// ran last.
+    /// </summary>
+    static float anyButtonHeight;
+    Vector3 startPosition;
+    public bool animationInLeft;
+
+    void Awake()
+    {
+        startPosition = gameObject.transform.position;
+        anyButtonHeight = gameObject.GetComponent<RectTransform>().rect.height;
+
+        Vector3 moveVector = startPosition;
+        // Shifts horizontally by the button height: left when animationInLeft is set, otherwise
+        // right.
+        moveVector.x += animationInLeft == true ? -anyButtonHeight : anyButtonHeight;
+
+        transform.position = moveVector;
+    }
+
+    
+
+    public void animationIn(float time = 0.6f)
+    {
+        iTween.MoveTo(gameObject, startPosition, time);
+    }
+
+    public void animationOut(float time = 0.6f)
+    {
+        Vector2 moveVector = startPosition;
+        moveVector.x += animationInLeft == true ? -anyButtonHeight : anyButtonHeight;
+        iTween.MoveTo(gameObject, moveVector, time);
+    }
+
+}
