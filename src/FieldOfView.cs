@@ -504,12 +504,12 @@ public class FieldOfView : MonoBehaviour
         {
             targetPos = collisionPos;
             targetPos = myTransform.InverseTransformPoint(targetPos);
-            // Corners outside the height band around the eye are ignored. The rest are flattened
-            // to the eye's plane so the ray stays level.
+            // Corners outside the height band are ignored. The rest are flattened to the eye's
+            // plane, which is 1.9 lower when down, so the ray stays level.
             if (targetPos.y < minHeight || targetPos.y > maxHeight)
                 continue;
 
-            targetPos.y = 0.0f;
+            targetPos.y = myTransform.InverseTransformPoint(ray.origin).y;
             targetPos = myTransform.TransformPoint(targetPos);
             ray.direction = targetPos - ray.origin;
 

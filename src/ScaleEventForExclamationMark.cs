@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class ScaleEventForExclamationMark : MonoBehaviour
 {
-    private void Awak()
+    private void Awake()
     {
         iTween.Init(gameObject);
     }

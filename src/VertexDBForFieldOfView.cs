@@ -26,6 +26,26 @@ public class VertexDBForFieldOfView : MonoBehaviour
 
     void CollectPositionListForFieldOfView(string tagName)
     {
+        foreach (GameObject collisionObject in GameObject.FindGameObjectsWithTag(tagName))
+        {
+            // The eight corners of the collider's bounds. A dynamic object's corners are kept as
+            // offsets from its position, since FieldOfView adds its current position back.
+            Bounds bounds = collisionObject.collider.bounds;
+            Vector3 offset = new Vector3();
+            if (tagName == "DynamicCollisionObject")
+                offset = collisionObject.transform.position;
+
+            List<Vector3> positionList = new List<Vector3>();
+            for (int i = 0; i < 8; ++i)
+            {
+                positionList.Add(new Vector3(
+                    (i & 1) == 0 ? bounds.min.x : bounds.max.x,
+                    (i & 2) == 0 ? bounds.min.y : bounds.max.y,
+                    (i & 4) == 0 ? bounds.min.z : bounds.max.z) - offset);
+            }
+
+            vertexDB[collisionObject] = positionList;
+        }
     }
 
     public List<Vector3> GetPositionListByGameobject(GameObject collisionObject)
