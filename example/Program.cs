@@ -150,6 +150,10 @@ public static class Program
             " at ScaleAction");
         Scene.RunFrames(300);
         Console.WriteLine("J11 exclamation mark: scale " + mark.transform.localScale + " after the pop");
+        mark.ScaleAction();
+        Console.WriteLine("J11 exclamation mark: scale " + mark.transform.localScale + " at a second ScaleAction, no pop");
+        mark.InitScale();
+        Console.WriteLine("J11 exclamation mark: scale " + mark.transform.localScale + " after InitScale");
 
         player.transform.position = new Vector3(0, 0, 8);
         Scene.RunFrames(10);
