@@ -42,7 +42,7 @@ public class AnimationUp : MonoBehaviour
     public void animationOut(float time = 0.6f)
     {
 
-        Vector2 moveVector = startPosition;
+        Vector3 moveVector = startPosition;
         // Uses the same offset direction as Awake, so sliding out returns to the hidden position.
         moveVector.y += animationInUp == true ? objectHeight : -objectHeight;
         iTween.MoveTo(gameObject, moveVector, time);

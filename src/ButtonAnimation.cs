@@ -4,10 +4,9 @@ using UnityEngine.UI;
 public class ButtonAnimation : MonoBehaviour
 {
     /// <summary>
-    /// This is static, so all buttons share it. Every instance uses the height from whichever Awake
-    /// ran last.
+    /// Each button keeps its own height, so it slides out to where its Awake hid it.
     /// </summary>
-    static float anyButtonHeight;
+    float anyButtonHeight;
     Vector3 startPosition;
     public bool animationInLeft;
 
@@ -33,7 +32,7 @@ public class ButtonAnimation : MonoBehaviour
 
     public void animationOut(float time = 0.6f)
     {
-        Vector2 moveVector = startPosition;
+        Vector3 moveVector = startPosition;
         moveVector.x += animationInLeft == true ? -anyButtonHeight : anyButtonHeight;
         iTween.MoveTo(gameObject, moveVector, time);
     }

@@ -569,8 +569,8 @@ public class FieldOfView : MonoBehaviour
         int cnt = vList.Count;
         if (cnt < 3) return false;
 
-        // Repeats the first vertex to close the ring. The extra entry stays in the caller's list
-        // until that list is next cleared.
+        // Repeats the first vertex to close the ring. The extra entry is taken off again before
+        // returning.
         vList.Add(vList[0]);
         for (int i = 0; i < cnt; ++i)
         {
@@ -585,6 +585,7 @@ public class FieldOfView : MonoBehaviour
             }
         }
 
+        vList.RemoveAt(cnt);
         return (crossings & 1) == 1;
     }
 
@@ -640,7 +641,7 @@ public class FieldOfView : MonoBehaviour
             {
                 if (collisionObject.collider.Raycast(ray, out hit, radius))
                 {
-                    if (hit.collider.tag != collisionObject.tag)
+                    if ((hit.point - ray.origin).sqrMagnitude < (position - ray.origin).sqrMagnitude)
                         return true;
                 }
             }

@@ -238,6 +238,18 @@ public class JobTests
         Assert.False(fieldOfView.IsPositionInFieldOfView(new Vector3(8, 0, 1)));
         Assert.False(fieldOfView.IsPositionInFieldOfView(new Vector3(0, 0, 11)));
 
+        // Queries between rebuilds leave the outline as it was built.
+        List<Vector3> outline = (List<Vector3>)typeof(FieldOfView).GetField("fieldOfViewVertex",
+            System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(fieldOfView);
+        int outlineCount = outline.Count;
+        fieldOfView.IsPositionInFieldOfView(new Vector3(0, 0, 3));
+        Assert.Equal(outlineCount, outline.Count);
+
+        // Without the corner pass the outline cuts across the wall's shadow; the ray still finds the wall.
+        fieldOfView.forMobile = true;
+        Scene.RunFrames(3);
+        Assert.False(fieldOfView.IsPositionInFieldOfView(new Vector3(1.2f, 0.5f, 5.8f)));
+
         Assert.True(fieldOfView.IsPositionInFieldOfView(new Vector3(0, 0, 3), -2, 0));
         Assert.False(fieldOfView.IsPositionInFieldOfView(new Vector3(0, 0, 3), -1.5f, 0));
         Assert.False(fieldOfView.IsPositionInFieldOfView(new Vector3(0, 0, 3), -3, -2));
