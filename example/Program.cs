@@ -101,12 +101,12 @@ public static class Program
         ButtonAnimation button = GameObject.Find("Button").GetComponent<ButtonAnimation>();
         FieldOfView fieldOfView = GameObject.Find("FieldOfView").GetComponent<FieldOfView>();
         DetectSample.EndGameEvent += (sender, args) =>
-            Console.WriteLine("J6 end of game: EndGameEvent raised at frame " + Time.frameCount);
+            Console.WriteLine("end of game: EndGameEvent raised at frame " + Time.frameCount);
 
-        Console.WriteLine("J3 panel slide: hidden at " + panel.transform.position + " after Awake");
-        Console.WriteLine("J4 button slide: hidden at " + button.transform.position + " after Awake");
+        Console.WriteLine("panel slide: hidden at " + panel.transform.position + " after Awake");
+        Console.WriteLine("button slide: hidden at " + button.transform.position + " after Awake");
         Scene.RunFrames(1);
-        Console.WriteLine("J5 camera fade: overlay alpha " + SampleScene.OverlayAlpha() + " at Start");
+        Console.WriteLine("camera fade: overlay alpha " + SampleScene.OverlayAlpha() + " at Start");
 
         GUILayout.Click("Player:", "Move");
         Scene.RunFrames(1);
@@ -116,52 +116,52 @@ public static class Program
         Scene.RunFrames(1);
         Animator playerAnimator = player.GetComponent<Animator>();
         Animator enemyAnimator = GameObject.Find("Troll_Full").GetComponent<Animator>();
-        Console.WriteLine("J1 debug panel: player move " + playerAnimator.GetBool("move") + ", enemy move " +
+        Console.WriteLine("debug panel: player move " + playerAnimator.GetBool("move") + ", enemy move " +
             enemyAnimator.GetBool("move") + ", enemy check " + enemyAnimator.GetBool("check"));
-        Console.WriteLine("J2 debug panel: player goes to " + player.GetComponent<NavMeshAgent>().destination);
+        Console.WriteLine("debug panel: player goes to " + player.GetComponent<NavMeshAgent>().destination);
 
         Scene.RunFrames(96);
-        Console.WriteLine("J3 panel slide: back at " + panel.transform.position + " 1.6 s after Start");
-        Console.WriteLine("J5 camera fade: overlay alpha " + SampleScene.OverlayAlpha() + " after fading in");
+        Console.WriteLine("panel slide: back at " + panel.transform.position + " 1.6 s after Start");
+        Console.WriteLine("camera fade: overlay alpha " + SampleScene.OverlayAlpha() + " after fading in");
         panel.GetComponent<AnimationUp>().animationOut();
         button.animationIn();
         Scene.RunFrames(40);
-        Console.WriteLine("J3 panel slide: hidden again at " + panel.transform.position + " after animationOut");
-        Console.WriteLine("J4 button slide: in at " + button.transform.position + " after animationIn");
+        Console.WriteLine("panel slide: hidden again at " + panel.transform.position + " after animationOut");
+        Console.WriteLine("button slide: in at " + button.transform.position + " after animationIn");
         button.animationOut();
         Scene.RunFrames(40);
-        Console.WriteLine("J4 button slide: out at " + button.transform.position + " after animationOut");
+        Console.WriteLine("button slide: out at " + button.transform.position + " after animationOut");
 
-        Console.WriteLine("J7 view cone: outline with the wall in front: " +
+        Console.WriteLine("view cone: outline with the wall in front: " +
             string.Join(" ", SampleScene.Outline(fieldOfView).Select(v => v.ToString())));
-        Console.WriteLine("J8 point in view: in front " + fieldOfView.IsPositionInFieldOfView(new Vector3(0, 0, 3)) +
+        Console.WriteLine("point in view: in front " + fieldOfView.IsPositionInFieldOfView(new Vector3(0, 0, 3)) +
             ", behind the wall " + fieldOfView.IsPositionInFieldOfView(new Vector3(0, 0, 8)) +
             ", outside the cone " + fieldOfView.IsPositionInFieldOfView(new Vector3(8, 0, 1)));
         VertexDBForFieldOfView vertexDB = GameObject.Find("VertexDBForFieldOfView").GetComponent<VertexDBForFieldOfView>();
-        Console.WriteLine("J9 obstacle corners: the wall's " +
+        Console.WriteLine("obstacle corners: the wall's " +
             string.Join(" ", vertexDB.GetPositionListByGameobject(GameObject.Find("Wall")).Select(v => v.ToString())));
         Texture texture = new Texture();
         fieldOfView.SetTexture(texture);
-        Console.WriteLine("J10 cone texture: set on the cone's material " + (fieldOfView.renderer.material.mainTexture == texture));
+        Console.WriteLine("cone texture: set on the cone's material " + (fieldOfView.renderer.material.mainTexture == texture));
 
         ScaleEventForExclamationMark mark = GameObject.Find("ExclamationMark").GetComponent<ScaleEventForExclamationMark>();
         mark.ScaleAction();
-        Console.WriteLine("J11 exclamation mark: forward " + mark.transform.forward + ", scale " + mark.transform.localScale +
+        Console.WriteLine("exclamation mark: forward " + mark.transform.forward + ", scale " + mark.transform.localScale +
             " at ScaleAction");
         Scene.RunFrames(300);
-        Console.WriteLine("J11 exclamation mark: scale " + mark.transform.localScale + " after the pop");
+        Console.WriteLine("exclamation mark: scale " + mark.transform.localScale + " after the pop");
         mark.ScaleAction();
-        Console.WriteLine("J11 exclamation mark: scale " + mark.transform.localScale + " at a second ScaleAction, no pop");
+        Console.WriteLine("exclamation mark: scale " + mark.transform.localScale + " at a second ScaleAction, no pop");
         mark.InitScale();
-        Console.WriteLine("J11 exclamation mark: scale " + mark.transform.localScale + " after InitScale");
+        Console.WriteLine("exclamation mark: scale " + mark.transform.localScale + " after InitScale");
 
         player.transform.position = new Vector3(0, 0, 8);
         Scene.RunFrames(10);
-        Console.WriteLine("J6 end of game: player behind the wall, no event by frame " + Time.frameCount);
+        Console.WriteLine("end of game: player behind the wall, no event by frame " + Time.frameCount);
         player.transform.position = new Vector3(0, 0, 3);
         Scene.RunFrames(100);
-        Console.WriteLine("J5 camera fade: overlay alpha " + SampleScene.OverlayAlpha() + " 2 s after the event");
+        Console.WriteLine("camera fade: overlay alpha " + SampleScene.OverlayAlpha() + " 2 s after the event");
         Scene.RunFrames(60);
-        Console.WriteLine("J5 camera fade: overlay alpha " + SampleScene.OverlayAlpha() + " after fading out");
+        Console.WriteLine("camera fade: overlay alpha " + SampleScene.OverlayAlpha() + " after fading out");
     }
 }

@@ -8,7 +8,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job of ../shared/jobs.md, through the scripts in the scene the example loads.
+/// One test for each thing the scripts do, through them in the scene the example loads.
 /// </summary>
 public class JobTests
 {
