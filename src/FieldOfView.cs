@@ -83,10 +83,10 @@ public class FieldOfView : MonoBehaviour
         staticCollisionObject = GameObject.FindGameObjectsWithTag("StaticCollisionObject");
         dynamicCollisionObject = GameObject.FindGameObjectsWithTag("DynamicCollisionObject");
         mapObjects = GameObject.FindGameObjectsWithTag("MapCollisionObject");
-        GameObject fov = GameObject.Find("VertexDBForFieldOfView");
-        if (fov)
+        GameObject vertexDBObject = GameObject.Find("VertexDBForFieldOfView");
+        if (vertexDBObject)
         {
-            vertexDBForFieldOfView = fov.GetComponent<VertexDBForFieldOfView>();
+            vertexDBForFieldOfView = vertexDBObject.GetComponent<VertexDBForFieldOfView>();
         }
         else
         {
@@ -355,14 +355,14 @@ public class FieldOfView : MonoBehaviour
     //캐릭터를 기준으로 몬스터가 지정된 각도의 Ray를 쏜다.
     private void DetailLevelForPolygonProcess(ref List<GameObject> candidateCollisionObject)
     {
-        Ray quaterRay = new Ray(myTransformPosition(), myTransform.forward);
-        MakeDetailLevelLine(ref candidateCollisionObject, quaterRay, 0);
+        Ray forwardRay = new Ray(myTransformPosition(), myTransform.forward);
+        MakeDetailLevelLine(ref candidateCollisionObject, forwardRay, 0);
 
         // Spacing between detail rays. For example angle 90 and level 5 give -7.5, so rays go out
         // at ±7.5 up to ±37.5 degrees. The forward ray is cast separately with 0.
         float detailAngle = -angle * 0.5f / (fieldOfViewDetailLevel + 1);
-        MakeDetailLevelLine(ref candidateCollisionObject, quaterRay, detailAngle);
-        MakeDetailLevelLine(ref candidateCollisionObject, quaterRay, -detailAngle);
+        MakeDetailLevelLine(ref candidateCollisionObject, forwardRay, detailAngle);
+        MakeDetailLevelLine(ref candidateCollisionObject, forwardRay, -detailAngle);
     }
 
     //한 방향의 Ray를 쏘고 그 결과를 List에 저장한다.
@@ -381,14 +381,14 @@ public class FieldOfView : MonoBehaviour
             bool inRange = false;
             for (int j = 0; j < fieldOfViewDetailLevel; ++j)
             {
-                float ff = detailAngle * (j + 1);
+                float rayAngle = detailAngle * (j + 1);
 
                 for (int i = 0; i < colInfo.Count; ++i)
                 {
                     // The comparisons are strict, so a ray exactly on a span edge is still cast.
-                    if (ff > colInfo[i].minAngle)
+                    if (rayAngle > colInfo[i].minAngle)
                     {
-                        if (ff < colInfo[i].maxAngle)
+                        if (rayAngle < colInfo[i].maxAngle)
                         {
                             inRange = true;
                             break;
@@ -404,7 +404,7 @@ public class FieldOfView : MonoBehaviour
 
                 // Each ray is rotated from forward by a multiple of the step, not from the
                 // previous ray.
-                Quaternion rotation = Quaternion.AngleAxis(detailAngle * (j + 1), myTransform.up);
+                Quaternion rotation = Quaternion.AngleAxis(rayAngle, myTransform.up);
                 ray.direction = rotation * myTransform.forward;
                 candidate = ray.origin + ray.direction.normalized * radius;
                 GetCloseHitPositionInCollisionObject(ref candidateCollisionObject, ref candidate, ray);
@@ -454,9 +454,9 @@ public class FieldOfView : MonoBehaviour
         Vector3 dir = rotation * myTransform.forward;
         Ray ray = new Ray(myTransformPosition(), dir);
 
-        Vector3 leftCandidate = new Vector3();
-        GetCloseHitPositionInCollisionObject(ref collisionObjectList, ref leftCandidate, ray);
-        candidatePositionList.Insert(insertListPos, leftCandidate);
+        Vector3 sideCandidate = new Vector3();
+        GetCloseHitPositionInCollisionObject(ref collisionObjectList, ref sideCandidate, ray);
+        candidatePositionList.Insert(insertListPos, sideCandidate);
     }
 
     private bool GetCloseHitPositionInCollisionObject(ref List<GameObject> collisionObjectList,
