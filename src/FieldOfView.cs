@@ -210,10 +210,7 @@ public class FieldOfView : MonoBehaviour
                 MakeValidVertexListByFaceWithEye(ref candidateCollisionObject_, ref candidatePositionList_,
                     collisionObject);
 
-                if (candidatePositionList_.Count == 0)
-                {
-                }
-                else
+                if (candidatePositionList_.Count != 0)
                 {
                     candidatePositionList_.Sort(
                         new FieldOfViewHelper.Vector3Sorter(myTransformPosition(), myTransform.forward, angle,
@@ -465,19 +462,16 @@ public class FieldOfView : MonoBehaviour
         bool isCollision = false;
         RaycastHit hit;
         float minDistance = radius * radius;
-        float distance = minDistance;
-        Vector3 hitPos;
         foreach (GameObject collisionObject in collisionObjectList)
         {
             if (collisionObject.collider.Raycast(ray, out hit, radius))
             {
                 isCollision = true;
-                hitPos = hit.point;
-                distance = (hit.point - myTransformPosition()).sqrMagnitude;
+                float distance = (hit.point - myTransformPosition()).sqrMagnitude;
                 if (distance < minDistance)
                 {
                     minDistance = distance;
-                    candidatePos = hitPos;
+                    candidatePos = hit.point;
                 }
             }
         }
@@ -493,17 +487,13 @@ public class FieldOfView : MonoBehaviour
     private void MakeCandidatePositionByFaceWithEye(ref List<Vector3> collisionPositionList,
         ref List<Vector3> candidatePositionList, GameObject collisionObject)
     {
-        Vector3 targetPos;
-        targetPos = new Vector3();
         RaycastHit hit;
-        Ray ray;
-        ray = new Ray();
+        Ray ray = new Ray();
         ray.origin = myTransformPosition();
 
         foreach (Vector3 collisionPos in collisionPositionList)
         {
-            targetPos = collisionPos;
-            targetPos = myTransform.InverseTransformPoint(targetPos);
+            Vector3 targetPos = myTransform.InverseTransformPoint(collisionPos);
             // Corners outside the height band are ignored. The rest are flattened to the eye's
             // plane, which is 1.9 lower when down, so the ray stays level.
             if (targetPos.y < minHeight || targetPos.y > maxHeight)
@@ -530,8 +520,7 @@ public class FieldOfView : MonoBehaviour
         ref List<Vector3> candidatePositionList, GameObject collisionObject)
     {
         deletePosList_.Clear();
-        Ray ray;
-        ray = new Ray();
+        Ray ray = new Ray();
         ray.origin = myTransformPosition();
         RaycastHit hit;
         foreach (Vector3 position in candidatePositionList)
@@ -598,10 +587,9 @@ public class FieldOfView : MonoBehaviour
             return false;
 
         position.y = 0;
-        Vector3 targetPosition = position;
         // The offset is doubled and compared with the full cone angle. For example a point 30
         // degrees off forward gives 60, which is inside a 90-degree cone.
-        float angle = Vector3.Angle(targetPosition, new Vector3(0, 0, 1)) * 2;
+        float angle = Vector3.Angle(position, new Vector3(0, 0, 1)) * 2;
 
         if (angle < angle_)
             return true;

@@ -25,8 +25,7 @@ public class FieldOfViewHelper
         {
             float leftAngle = FieldOfViewHelper.ContAngle(baseVector, lhs - basePosition, baseUp);
             float rightAngle = FieldOfViewHelper.ContAngle(baseVector, rhs - basePosition, baseUp);
-            int result = leftAngle.CompareTo(rightAngle);
-            return result;
+            return leftAngle.CompareTo(rightAngle);
         }
     }
 
