@@ -233,8 +233,8 @@ public class FieldOfView : MonoBehaviour
                     // runs.
                     colInfo.Add(
                         new ColInfo(
-                            FieldOfViewHelper.ContAngle180(new Vector3(0f, 0f, 1f), min, Vector3.up),
-                            FieldOfViewHelper.ContAngle180(new Vector3(0, 0, 1f), max, Vector3.up)));
+                            FieldOfViewHelper.ContAngle180(Vector3.forward, min, Vector3.up),
+                            FieldOfViewHelper.ContAngle180(Vector3.forward, max, Vector3.up)));
                 }
             }
         }
@@ -589,7 +589,7 @@ public class FieldOfView : MonoBehaviour
         position.y = 0;
         // The offset is doubled and compared with the full cone angle. For example a point 30
         // degrees off forward gives 60, which is inside a 90-degree cone.
-        float angle = Vector3.Angle(position, new Vector3(0, 0, 1)) * 2;
+        float angle = Vector3.Angle(position, Vector3.forward) * 2;
 
         if (angle < angle_)
             return true;

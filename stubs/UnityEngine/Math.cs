@@ -28,6 +28,11 @@ namespace UnityEngine
             get { return new Vector3(1, 0, 0); }
         }
 
+        public static Vector3 forward
+        {
+            get { return new Vector3(0, 0, 1); }
+        }
+
         public float sqrMagnitude
         {
             get { return x * x + y * y + z * z; }
@@ -182,7 +187,7 @@ namespace UnityEngine
 
         public Vector3 forward
         {
-            get { return rotation * new Vector3(0, 0, 1); }
+            get { return rotation * Vector3.forward; }
         }
 
         public Vector3 up
