@@ -69,7 +69,7 @@ public class FieldOfView : MonoBehaviour
     private void Awake()
     {
         // Any tag other than "ViewUp" counts as down, which lowers the eye by 1.9 units in
-        // myTransformPosition.
+        // EyePosition().
         if (gameObject.tag == "ViewUp")
             down = false;
         else
@@ -213,7 +213,7 @@ public class FieldOfView : MonoBehaviour
                 if (candidatePositionList_.Count != 0)
                 {
                     candidatePositionList_.Sort(
-                        new FieldOfViewHelper.Vector3Sorter(myTransformPosition(), myTransform.forward, angle,
+                        new FieldOfViewHelper.Vector3Sorter(EyePosition(), myTransform.forward, angle,
                             myTransform.up));
                     // Only the two extreme visible corners of each obstacle, by sweep angle, are
                     // kept as outline points.
@@ -240,7 +240,7 @@ public class FieldOfView : MonoBehaviour
         }
 
         DetailLevelForPolygonProcess(ref candidateCollisionObject_);
-        fieldOfViewVertex.Sort(new FieldOfViewHelper.Vector3Sorter(myTransformPosition(), myTransform.forward, angle,
+        fieldOfViewVertex.Sort(new FieldOfViewHelper.Vector3Sorter(EyePosition(), myTransform.forward, angle,
             myTransform.up));
 
         // The side rays go in after sorting, at the front and the back. The eye is then inserted
@@ -248,8 +248,8 @@ public class FieldOfView : MonoBehaviour
         AddFOVSidePosition(ref candidateCollisionObject_, ref fieldOfViewVertex, -angle * 0.5f, 0);
         AddFOVSidePosition(ref candidateCollisionObject_, ref fieldOfViewVertex, angle * 0.5f,
             fieldOfViewVertex.Count);
-        fieldOfViewVertex.Insert(0, myTransformPosition());
-        fieldOfViewVertex.Insert(fieldOfViewVertex.Count, myTransformPosition());
+        fieldOfViewVertex.Insert(0, EyePosition());
+        fieldOfViewVertex.Insert(fieldOfViewVertex.Count, EyePosition());
     }
 
     private void GetPositionListByGameobject(GameObject collisionObject)
@@ -332,7 +332,7 @@ public class FieldOfView : MonoBehaviour
 
         foreach (GameObject go in collisionObjects)
         {
-            if ((go.transform.position - myTransformPosition()).sqrMagnitude > maxDistance)
+            if ((go.transform.position - EyePosition()).sqrMagnitude > maxDistance)
             {
                 continue;
             }
@@ -341,7 +341,7 @@ public class FieldOfView : MonoBehaviour
         }
     }
 
-    private Vector3 myTransformPosition()
+    private Vector3 EyePosition()
     {
         if (down)
             return myTransform.position - new Vector3(0, 1.9f, 0);
@@ -352,7 +352,7 @@ public class FieldOfView : MonoBehaviour
     //캐릭터를 기준으로 몬스터가 지정된 각도의 Ray를 쏜다.
     private void DetailLevelForPolygonProcess(ref List<GameObject> candidateCollisionObject)
     {
-        Ray forwardRay = new Ray(myTransformPosition(), myTransform.forward);
+        Ray forwardRay = new Ray(EyePosition(), myTransform.forward);
         MakeDetailLevelLine(ref candidateCollisionObject, forwardRay, 0);
 
         // Spacing between detail rays. For example angle 90 and level 5 give -7.5, so rays go out
@@ -449,7 +449,7 @@ public class FieldOfView : MonoBehaviour
     {
         Quaternion rotation = Quaternion.AngleAxis(halfAngle, myTransform.up);
         Vector3 dir = rotation * myTransform.forward;
-        Ray ray = new Ray(myTransformPosition(), dir);
+        Ray ray = new Ray(EyePosition(), dir);
 
         Vector3 sideCandidate = new Vector3();
         GetCloseHitPositionInCollisionObject(ref collisionObjectList, ref sideCandidate, ray);
@@ -467,7 +467,7 @@ public class FieldOfView : MonoBehaviour
             if (collisionObject.collider.Raycast(ray, out hit, radius))
             {
                 isCollision = true;
-                float distance = (hit.point - myTransformPosition()).sqrMagnitude;
+                float distance = (hit.point - EyePosition()).sqrMagnitude;
                 if (distance < minDistance)
                 {
                     minDistance = distance;
@@ -479,7 +479,7 @@ public class FieldOfView : MonoBehaviour
         // When nothing is hit, the point lies at full radius along the ray. This also fills the
         // zero vector passed in by AddFOVSidePosition.
         if (!isCollision)
-            candidatePos = myTransformPosition() + ray.direction * radius;
+            candidatePos = EyePosition() + ray.direction * radius;
 
         return isCollision;
     }
@@ -489,7 +489,7 @@ public class FieldOfView : MonoBehaviour
     {
         RaycastHit hit;
         Ray ray = new Ray();
-        ray.origin = myTransformPosition();
+        ray.origin = EyePosition();
 
         foreach (Vector3 collisionPos in collisionPositionList)
         {
@@ -521,7 +521,7 @@ public class FieldOfView : MonoBehaviour
     {
         deletePosList_.Clear();
         Ray ray = new Ray();
-        ray.origin = myTransformPosition();
+        ray.origin = EyePosition();
         RaycastHit hit;
         foreach (Vector3 position in candidatePositionList)
         {
@@ -535,8 +535,8 @@ public class FieldOfView : MonoBehaviour
                 {
                     if (go.collider.Raycast(ray, out hit, radius))
                     {
-                        float distance = (hit.point - myTransformPosition()).sqrMagnitude;
-                        float myDistance = (position - myTransformPosition()).sqrMagnitude;
+                        float distance = (hit.point - EyePosition()).sqrMagnitude;
+                        float myDistance = (position - EyePosition()).sqrMagnitude;
 
                         if (distance < myDistance)
                         {
@@ -621,7 +621,7 @@ public class FieldOfView : MonoBehaviour
 
     private bool IsRayCollisionByObject(ref GameObject[] objectList, Vector3 position)
     {
-        Ray ray = new Ray(myTransformPosition(), position - myTransformPosition());
+        Ray ray = new Ray(EyePosition(), position - EyePosition());
         if (objectList.Length > 0)
         {
             RaycastHit hit;
